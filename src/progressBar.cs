@@ -7,7 +7,7 @@ public class progressBar : MonoBehaviour {
 	private int startTime;
 	private int playTime;
 	private int no;
-	public static int[] levelsStars = new int[10];
+	public static int[] levelsStars = new int[50];
 	public static purchaseManager pm = null;
 	
 	void Start () {
@@ -18,7 +18,7 @@ public class progressBar : MonoBehaviour {
 		no= 0;
 		
 		startTime =(int) Time.time;
-		// Assumes questionManger.totalLevelNo is at most 10, the array size.
+		// Assumes questionManger.totalLevelNo is at most 50, the array size.
 		for(int a=0 ; a < questionManger.totalLevelNo ; a++){
 			levelsStars[a] = 0;
 		}

@@ -204,7 +204,7 @@ class slotScript : MonoBehaviour {
 	/// The mute state lives only in AudioListener pause and volume and is not written to
 	/// PlayerPrefs here.
 	/// </summary>
-	void toggelMuteForAllSound(){
+	public void toggelMuteForAllSound(){
 	 scripts2BindWithCamera camRef  = Camera.main.GetComponent<scripts2BindWithCamera>();
 	AudioSource.PlayClipAtPoint(camRef.clickSound ,Camera.main.transform.position);
 
