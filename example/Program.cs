@@ -1,5 +1,6 @@
-// The start: plays the engine's part for the tap game. It builds each scene that the code loads,
-// runs frames, feeds a player's taps and the engine's own events, and prints what the player sees.
+// The start: plays the engine's part for the tap game, or with "quiz" for the quiz. It builds each
+// scene that the code loads, runs frames, feeds a player's input and the engine's own events, and
+// prints what the player sees.
 using System;
 using System.IO;
 using System.Linq;
@@ -15,9 +16,11 @@ static class Program
 		Host.Reset();
 		Host.log = TextWriter.Null;
 		Host.sceneBuilder = level => { Console.WriteLine("Level loaded: " + level); Scenes.Build(level); };
-		PlayRound();
+		int result = 0;
+		if (args.Length > 0 && args[0] == "quiz") result = QuizScenes.Play(dt);
+		else PlayRound();
 		foreach (Exception e in Host.exceptions) Console.WriteLine("Script error: " + e);
-		return Host.exceptions.Count == 0 ? 0 : 1;
+		return Host.exceptions.Count == 0 ? result : 1;
 	}
 
 	/// <summary>Clicks level 1, taps flying monkeys for a while, then lets jumps reach the bananas

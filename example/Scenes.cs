@@ -11,9 +11,12 @@ static class Scenes
 	public static levelBtnUnlocker levelSelection;
 	public static Round round;
 	public static highScoreShowOnScene menu;
+	/// <summary>Set while the quiz plays: its playScene is the quiz level.</summary>
+	public static bool quiz;
 
 	public static void Build(string level)
 	{
+		if (QuizScenes.Build(level)) return;
 		switch (level)
 		{
 			case "levelSelectionScene": BuildLevelSelection(); break;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -23,6 +24,13 @@ public abstract class GameTest : IDisposable
 		savePoints.currentLevel = 0;
 		bananaSpawner.bananaCount = monkeySpawner.monkeyCount = cuteMonkeySpawner.cuteMonkeyCount = 0;
 		AudioListener.pause = false;
+		Scenes.quiz = false;
+		questionManger.currentLevelNo = 1;
+		questionDatabase.questionDetails.Clear();
+		// The loaders' line count is shared and carried over; their callers set it back before a new file.
+		typeof(questionDatabase).GetField("lineCounter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+		severDataGetter.isProcessingDone = countDownTimer.iswaiting = false;
+		Array.Clear(progressBar.levelsStars);
 	}
 
 	/// <summary>Builds the scenes that the code loads as the example does, starting from this one.</summary>
@@ -42,7 +50,7 @@ public abstract class GameTest : IDisposable
 		Host.Frame(dt);
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		Host.sceneBuilder = null;
 		Host.LoadLevel("");
