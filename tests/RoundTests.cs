@@ -40,6 +40,9 @@ public class RoundTests : GameTest
 		TapOn(monkey);
 		Assert.Equal(0, Scoremanager.Score);
 
+		monkey.direction = 3;
+		Host.Frame(dt);
+		Assert.Equal(2, monkey.animator.GetInteger("AnimState"));
 		monkey.SendMessage("startFlying");
 		TapOn(monkey);
 		TapOn(monkey);
