@@ -1,7 +1,6 @@
 // Plain stand-in for the Google Mobile Ads plug-in: no ad network is reached. An ad loads at once
 // when asked, raising the events the network would; Show raises the opened and closed events.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -25,9 +24,8 @@ namespace GoogleMobileAds.Api
 
 		public class Builder
 		{
-			readonly List<string> keywords = new List<string>();
 			public Builder AddTestDevice(string deviceId) => this;
-			public Builder AddKeyword(string keyword) { keywords.Add(keyword); return this; }
+			public Builder AddKeyword(string keyword) => this;
 			public Builder SetGender(Gender gender) => this;
 			public Builder SetBirthday(DateTime birthday) => this;
 			public Builder TagForChildDirectedTreatment(bool tag) => this;
@@ -43,8 +41,6 @@ namespace GoogleMobileAds.Api
 		protected bool loaded;
 		public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
-		protected Ad(string adUnitId) { AdUnitId = adUnitId; }
-		public string AdUnitId { get; }
 
 		public void LoadAd(AdRequest request)
 		{
@@ -68,12 +64,12 @@ namespace GoogleMobileAds.Api
 
 	public class BannerView : Ad
 	{
-		public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { }
+		public BannerView(string adUnitId, AdSize size, AdPosition position) { }
 	}
 
 	public class InterstitialAd : Ad
 	{
-		public InterstitialAd(string adUnitId) : base(adUnitId) { }
+		public InterstitialAd(string adUnitId) { }
 		public bool IsLoaded() => loaded;
 		/// <summary>Shows a loaded ad once; it must be loaded again before it can show again.</summary>
 		public void Show()

@@ -12,7 +12,6 @@ namespace GooglePlayGames
 		class LocalUser : ILocalUser
 		{
 			public bool authenticated { get; private set; }
-			public string userName => authenticated ? "stand-in player" : "";
 			public void Authenticate(Action<bool> callback) { authenticated = true; callback(true); }
 		}
 

@@ -11,7 +11,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 
 		public static Camera main =>
 			Host.SceneObjects().Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c);
@@ -38,8 +37,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform => collider ? collider.transform : null;
 	}
 
@@ -55,7 +52,7 @@ namespace UnityEngine
 					if (box.enabled && box.Intersect(ray, out float t) && t < best)
 					{
 						best = t;
-						hit = new RaycastHit { collider = box, distance = t, point = ray.origin + ray.direction * t };
+						hit = new RaycastHit { collider = box };
 					}
 			return hit.collider != null;
 		}
@@ -122,8 +119,6 @@ namespace UnityEngine
 	{
 		public Collision(GameObject other) { gameObject = other; }
 		public GameObject gameObject { get; }
-		public Transform transform => gameObject.transform;
-		public Collider collider => gameObject.GetComponent<Collider>();
 	}
 
 	public class Collision2D
@@ -143,8 +138,6 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1;
-		public void AddForce(Vector2 force) { velocity += (Vector2)((Vector3)force / mass * Time.fixedDeltaTime); }
 	}
 
 	public class Sprite : Object { }
@@ -163,7 +156,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material own;
-		public bool enabled = true;
 		public string sortingLayerName = "Default";
 		public int sortingLayerID;
 		public int sortingOrder;
@@ -190,11 +182,10 @@ namespace UnityEngine
 
 	public class AudioClip : Object { }
 
-	/// <summary>There is no sound device here: a clip played is only noted.</summary>
+	/// <summary>There is no sound device here: a clip played is not heard.</summary>
 	public class AudioSource : Behaviour
 	{
-		public static AudioClip lastClipPlayed;
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { lastClipPlayed = clip; }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}
 
 	public static class AudioListener

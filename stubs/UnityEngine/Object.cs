@@ -75,11 +75,9 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value) { active = value; }
-		public bool CompareTag(string t) => tag == t;
 
 		public Component AddComponent(Type type)
 		{
@@ -166,7 +164,6 @@ namespace UnityEngine
 		}
 		public Vector3 localPosition { get => local; set => local = value; }
 		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 		public Vector3 forward => rotation * Vector3.forward;
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];

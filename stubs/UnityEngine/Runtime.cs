@@ -37,7 +37,7 @@ namespace UnityEngine
 		public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
 	}
 
-	public enum KeyCode { None, Escape, Space, UpArrow, DownArrow, LeftArrow, RightArrow, LeftControl }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -51,18 +51,11 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) => heldKeys.Contains("mouse " + button);
 		public static bool GetKey(string name) => heldKeys.Contains(name);
 		public static bool GetKeyDown(string name) => downKeys.Contains(name);
-		public static bool GetKeyDown(KeyCode key) => GetKeyDown(Name(key));
-		public static bool GetKey(KeyCode key) => GetKey(Name(key));
+		public static bool GetKeyDown(KeyCode key) => GetKeyDown(key.ToString().ToLowerInvariant());
 		/// <summary>Fire1 is the left mouse button or the left control key, as in the engine's default input settings.</summary>
 		public static bool GetButtonDown(string button) => button == "Fire1" && (GetMouseButtonDown(0) || GetKeyDown("left ctrl"));
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
-
-		static string Name(KeyCode key) => key switch
-		{
-			KeyCode.UpArrow => "up", KeyCode.DownArrow => "down", KeyCode.LeftArrow => "left",
-			KeyCode.RightArrow => "right", KeyCode.LeftControl => "left ctrl", _ => key.ToString().ToLowerInvariant()
-		};
 
 		/// <summary>At the end of a frame: presses are no longer new, taps are released and touches end.</summary>
 		internal static void Clear()

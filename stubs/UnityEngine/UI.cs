@@ -23,7 +23,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		/// <summary>Calls the listeners that were there when it started.</summary>
 		public void Invoke() { foreach (UnityAction call in listeners.ToList()) call(); }
 	}
@@ -46,8 +45,7 @@ namespace UnityEngine.UI
 	public class Selectable : EventSystems.UIBehaviour
 	{
 		public bool interactable = true;
-		public Graphic targetGraphic;
-		public Image image { get => targetGraphic as Image ?? GetComponent<Image>(); set => targetGraphic = value; }
+		public Image image => GetComponent<Image>();
 	}
 
 	public class Button : Selectable
