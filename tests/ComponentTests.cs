@@ -18,14 +18,14 @@ public class ComponentTests : GameTest
 		aim.arrow = Host.Prefab(new GameObject("arrow", typeof(Rigidbody2D))).GetComponent<Rigidbody2D>();
 		Vector3 at = cam.WorldToScreenPoint(aim.transform.position);
 
-		Host.Tap(at + new Vector3(300, 300));
+		Host.Tap(at + new Vector3(300, 300, 0));
 		Host.Frame();
 		Near(45, Mathf.Atan2(aim.transform.right.y, aim.transform.right.x) * Mathf.Rad2Deg);
 		Rigidbody2D arrow = Host.SceneObjects().Single(g => g.name == "arrow(Clone)").GetComponent<Rigidbody2D>();
 		Near(20 * 0.7071f, arrow.velocity.x);
 		Near(20 * 0.7071f, arrow.velocity.y);
 
-		Host.Tap(at + new Vector3(-300, 300));
+		Host.Tap(at + new Vector3(-300, 300, 0));
 		Host.Frame();
 		Near(45, Mathf.Atan2(aim.transform.right.y, aim.transform.right.x) * Mathf.Rad2Deg);
 		Assert.Single(Host.SceneObjects(), g => g.name == "arrow(Clone)");

@@ -35,20 +35,16 @@ namespace GoogleMobileAds.Api
 	}
 
 	/// <summary>What a banner and an interstitial share: loading and the events around it.</summary>
-#pragma warning disable CS0067 // AdLeftApplication: the player never leaves the program here
+#pragma warning disable CS0067 // AdLeftApplication and AdFailedToLoad: the player never leaves the program, and no load fails
 	public abstract class Ad
 	{
 		protected bool loaded;
 		public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 
+		/// <summary>Loads at once; no request fails here.</summary>
 		public void LoadAd(AdRequest request)
 		{
-			if (request == null)
-			{
-				AdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "no request" });
-				return;
-			}
 			loaded = true;
 			AdLoaded?.Invoke(this, EventArgs.Empty);
 		}

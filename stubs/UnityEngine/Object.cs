@@ -63,9 +63,7 @@ namespace UnityEngine
 		internal bool inScene = true;
 		bool active = true;
 		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] componentTypes)
 		{
 			this.name = name;
@@ -148,7 +146,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Vector3 local;
 		Transform parentTransform;
@@ -167,7 +165,6 @@ namespace UnityEngine
 		public Vector3 forward => rotation * Vector3.forward;
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		/// <summary>Setting it keeps the world position, as the engine does.</summary>
 		public Transform parent

@@ -133,7 +133,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly string[] imageFiles = { ".png", ".jpg", ".jpeg" };
-		static readonly string[] textFiles = { ".txt", ".bytes", ".json", ".xml", ".csv", ".html" };
+		static readonly string[] textFiles = { ".txt", ".bytes" };
 
 		/// <summary>The Sprites or TextAssets made from the files of that folder in the Resources folders,
 		/// each named by its file name without extension.</summary>
