@@ -140,9 +140,6 @@ public class questionDatabase : MonoBehaviour {
 						{
 							Debug.LogError("failed to load answerIndex from"+line);
 						}
-						// Overwrites the parsed value, so every question loaded here gets 4 as
-						// correctAnswerIndex whatever the file says.
-						answerIndex=4;
 						length++;
 						questionDetails.Add(new quetionItem(QuestionLine,op1,op2,op3,op4,answerIndex));
 
@@ -206,7 +203,6 @@ public class questionDatabase : MonoBehaviour {
 			{
 				Debug.LogError("failed to load answerIndex from"+line);
 			}
-			answerIndex=4;
 			questionDetails.Add(new quetionItem(QuestionLine,op1,op2,op3,op4,answerIndex));
 
 
@@ -262,9 +258,6 @@ public class questionDatabase : MonoBehaviour {
 					{
 						Debug.LogError("failed to load answerIndex from"+line);
 					}
-					// As in LoadFileFrom, the parsed index is replaced by 4, so the answer line in
-					// the file has no effect.
-					answerIndex=4;
 					questionDetails.Add(new quetionItem(QuestionLine,op1,op2,op3,op4,answerIndex));
 					lineCounter=-1;
 				}

@@ -180,8 +180,9 @@ public class questionManger : MonoBehaviour {
 			int index = UnityEngine.Random.Range (0, questionDatabase.questionDetails.Count);
 			quetionItem temp = questionDatabase.questionDetails [index];
 			// Sets the flag on the shared item, not on a copy, so each new level resets the
-			// database entries. wrongAnsweredIndex is not reset here.
+			// database entries, their wrong picks too.
 			temp.isAnswered = false;
+			temp.wrongAnsweredIndex = -1;
 			bool isAlreadyIn = false;
 			for (int i = 0; i < questionDetailsList.Count; i++) {
 				string s1 = questionDetailsList [i].question;

@@ -74,10 +74,11 @@ public class severDataGetter : MonoBehaviour {
 	 /// <summary>
 	 /// Expects semicolon-separated fields, six per question: the question, four options, then the
 	 /// answer index. For example, "Q;a;b;c;d;2;" gives one item. An incomplete last group is
-	 /// dropped. Items are appended and never cleared here.
+	 /// dropped. The items replace the questions of an earlier download.
 	 /// </summary>
 	 void processQuestions(string data){
 	 
+	 questionDatabase.questionDetails.Clear();
 	 string completeData=data;
 	 
 	 int indexOfSemiCOlon =0;
@@ -142,8 +143,6 @@ public class severDataGetter : MonoBehaviour {
 			Debug.LogError("failed to load answerIndex from"+ str2process);
 			}
 			else{
-			
-			answerIndex=4;// to test no answer can make correct or wrong
 			
 			questionDatabase.questionDetails.Add( new quetionItem(QuestionLine,op1,op2,op3,op4,answerIndex));
 			}

@@ -54,6 +54,18 @@ public class QuizTests : GameTest
 		}
 	}
 
+	/// <summary>isReady for this level, as a click in the level grid opens it, until its quiz level is loaded.</summary>
+	static questionManger Download(int level)
+	{
+		severDataGetter.data = null;
+		questionManger.currentLevelNo = level;
+		Load("isReady");
+		WaitForDownload();
+		Host.Run(3.1f);
+		Assert.Equal("playScene", Application.loadedLevelName);
+		return QuizScenes.level.questions;
+	}
+
 	void StartLevel(int questions)
 	{
 		string file = Path.Combine(questionFolder, "level.txt");
@@ -78,6 +90,30 @@ public class QuizTests : GameTest
 		Assert.True(severDataGetter.isProcessingDone);
 		Assert.Equal(new[] { "Question 0", "Question 1" }, questionDatabase.questionDetails.Select(q => q.question));
 		Assert.Equal(new[] { "A1", "B1", "C1", "D1" }, questionDatabase.questionDetails[1].options);
+		Assert.Equal(2, questionDatabase.questionDetails[1].correctAnswerIndex);
+	}
+
+	[Fact]
+	public void ALevelPlayedAgainOrAfterAnotherStartsFromItsOwnQuestionsWithNoEarlierPick()
+	{
+		File.WriteAllText(Path.Combine(questionFolder, "level2.txt"), Questions(10).Replace("Question", "Level 2"));
+		Serve(1, Questions(10));
+		questionManger q = Download(1);
+		for (int n = 0; n < 10; n++)
+		{
+			Pick(q.op1);
+			Pick(q.op2);
+		}
+		Load("playScene");
+		q = QuizScenes.level.questions;
+		Assert.True(QuizLevel.Shown(q.op1));
+		Pick(q.op2);
+		Assert.Equal("6 / 0", q.scorePanel.text);
+
+		q = Download(2);
+		Assert.Equal(10, questionDatabase.questionDetails.Count);
+		Assert.All(q.questionDetailsList, x => Assert.StartsWith("Level 2", x.question));
+		Assert.All(new[] { q.op1, q.op2, q.op3, q.op4 }, o => Assert.True(QuizLevel.Shown(o)));
 	}
 
 	[Fact]
@@ -121,7 +157,7 @@ public class QuizTests : GameTest
 	{
 		StartLevel(10);
 		questionManger q = QuizScenes.level.questions;
-		Pick(q.op4);
+		Pick(q.op2);
 		Assert.Equal((6, 5, 10), (questionManger.totalEarnedAnswerPointFromCurrentLevel, questionManger.totalEarnedTimeBonusFromCurrentLevel, questionManger.totalEarnedWicketBonusFromCurrentLevel));
 		Assert.Equal("Question 2", q.qustionNoPanel.text);
 
@@ -129,19 +165,19 @@ public class QuizTests : GameTest
 		Assert.False(QuizLevel.Shown(q.op1));
 		Assert.Equal("", q.op1.GetComponentInChildren<Text>().text);
 		Host.Run(7, dt);
-		Pick(q.op4);
+		Pick(q.op2);
 		Assert.Equal(10, questionManger.totalEarnedAnswerPointFromCurrentLevel);
 		Assert.Equal(5 + 2, questionManger.totalEarnedTimeBonusFromCurrentLevel);
 
-		Pick(q.op2);
 		Pick(q.op3);
+		Pick(q.op4);
 		Assert.Equal("10 / 1", q.scorePanel.text);
 		Assert.Equal("Question 4", q.qustionNoPanel.text);
 		Assert.Equal(20 + 7 + 10, questionManger.totalPointFromCurrentLevel);
 
 		Host.Click(q.prevBtn);
 		Assert.Equal("Question 3", q.qustionNoPanel.text);
-		Assert.Equal(q.questionDetailsList[2].options[3], q.correctanswerDisplay.text);
+		Assert.Equal(q.questionDetailsList[2].options[1], q.correctanswerDisplay.text);
 		Host.Click(q.nextBtn);
 		Assert.Equal("Question 4", q.qustionNoPanel.text);
 		Assert.True(QuizLevel.Shown(q.op1));
@@ -159,7 +195,7 @@ public class QuizTests : GameTest
 		for (int n = 0; n < 10; n++)
 		{
 			Pick(q.op1);
-			Pick(q.op4);
+			Pick(q.op2);
 		}
 		Assert.Equal(10, q.questionDetailsList.Select(x => x.question).Distinct().Count());
 		Assert.Equal(starsAfter, progressBar.levelsStars[0]);
@@ -199,5 +235,6 @@ public class QuizTests : GameTest
 		Assert.True(questionDatabase.LoadFileFrom(file));
 		Assert.Equal(new[] { "Question 0", "Question 1" }, questionDatabase.questionDetails.Select(q => q.question));
 		Assert.Equal(new[] { "A0", "B0", "C0", "D0" }, questionDatabase.questionDetails[0].options);
+		Assert.Equal(2, questionDatabase.questionDetails[0].correctAnswerIndex);
 	}
 }
