@@ -22,9 +22,9 @@ public class countDownTimer : MonoBehaviour {
 		playTime = (int)(Time.time-startTime);
 		seconds = (int)(playTime % 60);
 		int countDown = startingNumber - seconds;
-		if (countDown == 0) {
+		if (countDown <= 0) {
 			guiText.text="Loading...";
-			// While the countdown is zero it waits. playScene loads only after severDataGetter
+			// From zero on it waits. playScene loads only after severDataGetter
 			// reports done.
 			iswaiting = true;
 			if (severDataGetter.isProcessingDone){

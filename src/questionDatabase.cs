@@ -23,7 +23,8 @@ public class questionDatabase : MonoBehaviour {
 	/// must hold at least ten distinct question texts before that scene starts.
 	/// </summary>
 	public static List<quetionItem> questionDetails=new List<quetionItem>();
-	private static string secretKey = "mySecretKey";
+	// The push tools' signing key is read from the machine that runs them, so no build carries it.
+	private static string secretKey = System.Environment.GetEnvironmentVariable("QUIZ_SECRET_KEY");
 
 	static TextAsset[] questionFiles;
 	static string toSend;
@@ -67,13 +68,13 @@ public class questionDatabase : MonoBehaviour {
 						+"&question="
 						+WWW.EscapeURL(temp.question)
 						+"&options1="
-						+temp.options[0]
+						+WWW.EscapeURL(temp.options[0])
 						+"&options2="
-						+ temp.options[1]
+						+ WWW.EscapeURL(temp.options[1])
 						+ "&options3="
-						+temp.options[2]
+						+WWW.EscapeURL(temp.options[2])
 						+ "&options4="
-						+temp.options[3]
+						+WWW.EscapeURL(temp.options[3])
 						+"&correctAnswerIndex="
 						+temp.correctAnswerIndex
 						+"&hash="
@@ -159,8 +160,7 @@ public class questionDatabase : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The while loop body is empty, so line is always null afterwards and at most one field is set
-	/// per call.
+	/// Reads six lines per question as LoadTextAssets does, logging each line.
 	/// </summary>
 	public static bool LoadTextAssets2(TextAsset textFile)
 	{
@@ -174,8 +174,7 @@ public class questionDatabase : MonoBehaviour {
 		} 
 		string line;
 		while ((line = reader.ReadLine()) != null)
-		{
-		}Debug.Log (line);
+		{Debug.Log (line);
 		print(line);
 		if(lineCounter==0){
 			QuestionLine=line;
@@ -211,6 +210,7 @@ public class questionDatabase : MonoBehaviour {
 
 		}
 		lineCounter++;
+		}
 		reader.Close();
 		return true;
 
@@ -292,13 +292,13 @@ public class questionDatabase : MonoBehaviour {
 				+"question="
 					+WWW.EscapeURL(temp.question)
 					+"&options1="
-					+temp.options[0]
+					+WWW.EscapeURL(temp.options[0])
 					+"&options2="
-					+ temp.options[1]
+					+ WWW.EscapeURL(temp.options[1])
 					+ "&options3="
-					+temp.options[2]
+					+WWW.EscapeURL(temp.options[2])
 					+ "&options4="
-					+temp.options[3]
+					+WWW.EscapeURL(temp.options[3])
 					+"&correctAnswerIndex="
 					+temp.correctAnswerIndex
 					+"&hash="
@@ -306,8 +306,8 @@ public class questionDatabase : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Always loads the first question file whatever index is passed. The fileName built here is
-	/// not used.
+	/// Loads the question file at index, as pushQuetionToDb does. The fileName built here is not
+	/// used.
 	/// </summary>
 	public static void loadQuestionDatabase(int index=-1)
 	{
@@ -320,8 +320,9 @@ public class questionDatabase : MonoBehaviour {
 		questionDetails.Clear();
 		string fileName=Application.persistentDataPath+"\\questions\\level"+(index)+".txt";
 
-		// questionFiles is set only by Start1 and Start2, so it must be filled before this call.
-		LoadTextAssets(questionFiles[0]);
+		// questionFiles is set by Start1 and Start2, and loaded here when neither has run.
+		if(questionFiles==null)questionFiles=Resources.LoadAll<TextAsset> ("questions");
+		LoadTextAssets(questionFiles[index]);
 
 
 

@@ -146,6 +146,8 @@ public class QuizTests : GameTest
 		Assert.Equal(downloadFirst ? "playScene" : "isReady", Application.loadedLevelName);
 		if (downloadFirst) return;
 		Assert.True(countDownTimer.iswaiting);
+		Host.Run(1);
+		Assert.Equal("Loading...", QuizScenes.countdown.guiText.text);
 		download.enabled = true;
 		WaitForDownload();
 		Host.Frame(dt);
@@ -228,13 +230,24 @@ public class QuizTests : GameTest
 	}
 
 	[Fact]
-	public void LoadFileFromReadsSixLinesAQuestion()
+	public void TheLoadersReadSixLinesAQuestionFromAFileOrTheResourceAtTheIndex()
 	{
 		string file = Path.Combine(questionFolder, "file.txt");
 		File.WriteAllText(file, Questions(2));
 		Assert.True(questionDatabase.LoadFileFrom(file));
 		Assert.Equal(new[] { "Question 0", "Question 1" }, questionDatabase.questionDetails.Select(q => q.question));
 		Assert.Equal(new[] { "A0", "B0", "C0", "D0" }, questionDatabase.questionDetails[0].options);
+		Assert.Equal(2, questionDatabase.questionDetails[0].correctAnswerIndex);
+
+		// The questions' resources, read when no push tool has loaded them.
+		string resources = Path.Combine(dataFolder, "Resources"), questions = Path.Combine(resources, "questions");
+		Directory.CreateDirectory(questions);
+		File.WriteAllText(Path.Combine(questions, "level1.txt"), Questions(1));
+		File.WriteAllText(Path.Combine(questions, "level2.txt"), Questions(1).Replace("Question", "Level 2"));
+		Host.resourceRoots.Add(resources);
+		try { questionDatabase.loadQuestionDatabase(1); }
+		finally { Host.resourceRoots.Remove(resources); }
+		Assert.Equal("Level 2 0", Assert.Single(questionDatabase.questionDetails).question);
 		Assert.Equal(2, questionDatabase.questionDetails[0].correctAnswerIndex);
 	}
 }
