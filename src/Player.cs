@@ -95,7 +95,7 @@ public class Player : MonoBehaviour
 
 
                     BoxCollider boxColliderToDecrease = GetComponent<BoxCollider>();
-                    Vector2 newSize2 = new Vector2(boxColliderToDecrease.size.x - xToIncrease, boxColliderToDecrease.size.y - yToIncrease);
+                    Vector3 newSize2 = new Vector3(boxColliderToDecrease.size.x - xToIncrease, boxColliderToDecrease.size.y - yToIncrease, boxColliderToDecrease.size.z);
                     boxColliderToDecrease.size = newSize2;
 
                     boxColliderIncreased = false;
@@ -262,7 +262,7 @@ public class Player : MonoBehaviour
                 if (transform.position.x < -5.2068)
                 {
 
-                    float time = Random.Range(10, 12) / 10;
+                    float time = Random.Range(10, 12) / 10f;
                     isDirectionChangeInWait = true;
 
                     dirctionValue = 1;
@@ -276,7 +276,7 @@ public class Player : MonoBehaviour
                 if (transform.position.x > 3.5332)
                 {
 
-                    float time = Random.Range(10, 18) / 10;
+                    float time = Random.Range(10, 18) / 10f;
                     isDirectionChangeInWait = true;
 
                     dirctionValue = 2;
@@ -344,7 +344,7 @@ public class Player : MonoBehaviour
         if (!boxColliderIncreased)
         {
             BoxCollider boxColliderToDecrease = GetComponent<BoxCollider>();
-            Vector2 newSize1 = new Vector2(boxColliderToDecrease.size.x + xToIncrease, boxColliderToDecrease.size.y + yToIncrease);
+            Vector3 newSize1 = new Vector3(boxColliderToDecrease.size.x + xToIncrease, boxColliderToDecrease.size.y + yToIncrease, boxColliderToDecrease.size.z);
             boxColliderToDecrease.size = newSize1;
 
             boxColliderIncreased = true;

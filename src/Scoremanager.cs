@@ -119,6 +119,7 @@ public class Scoremanager : MonoBehaviour {
         ballCount = 20;
         Score = 0;
         isGameEnded = false;
+        isGameEndedByCutemonkeyKill = false;
         isGameEndedProcessingDone = false;
 
 		        

@@ -79,6 +79,15 @@ public class ballon : MonoBehaviour
         }
     }
 
+    // Leaves the spawner's count, without going below zero.
+    void OnDestroy()
+    {
+        if (ballonSpawner.ballonCount > 0)
+        {
+            ballonSpawner.ballonCount--;
+        }
+    }
+
     void OnCollisionExit(Collision collision)
     {
        

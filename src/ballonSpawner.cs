@@ -27,6 +27,7 @@ public class ballonSpawner : MonoBehaviour
         if ((ballonCount < maxBallonCount) && playScript.gameResumed)
         {
             ballon newBallon = (ballon)Instantiate(ballonPrefab); //creating a instance of ballon
+            ballonCount++;
             newBallon.direction = Random.Range(1, 4);//1 ,2,3
             
             // x is a whole number from -7 to 6.

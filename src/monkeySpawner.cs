@@ -26,9 +26,8 @@ public class monkeySpawner : MonoBehaviour {
 		// Level 3 allows 5 on the jump stage.
 		maxMonekyOnJumpStage = savePoints.currentLevel + 2;
 		if(monkeyCount < maxMonkeyCount){
-			// While paused it returns without rescheduling, so spawning stops until the scene
-			// reloads.
-			if (playScript.gameResumed == false) return;
+			// While paused it spawns nothing and checks again a second later.
+			if (playScript.gameResumed == false) { Invoke("checkMonkeyCount",1); return; }
 			Player newPlayer;
 			if(savePoints.currentLevel == 6){
 				newPlayer = (Player) Instantiate(playerCristmasPrefab);				

@@ -24,7 +24,9 @@ public class RoundTests : GameTest
 		return made;
 	}
 
-	static banana[] Bananas() => Host.SceneObjects().Select(g => g.GetComponent<banana>()).Where(b => b).ToArray();
+	static T[] All<T>() where T : Component => Host.SceneObjects().Select(g => g.GetComponent<T>()).Where(b => b).ToArray();
+
+	static banana[] Bananas() => All<banana>();
 
 	static void LoseAllBananas()
 	{
@@ -99,6 +101,49 @@ public class RoundTests : GameTest
 		Frames(1);
 		Assert.True(Scoremanager.isGameEndedByCutemonkeyKill);
 		Assert.True(Scoremanager.isGameEndedProcessingDone);
+		Host.Click(round.againBtn);
+		Frames(2);
+		Assert.False(Scoremanager.isGameEndedByCutemonkeyKill);
+	}
+
+	[Fact]
+	public void AJumpGrowsTheMonkeysColliderAndTheLandingGivesItsSizeBack()
+	{
+		StartLevelOne();
+		Player monkey = Place(Prefabs.monkey, 1, 0);
+		monkey.direction = 3;
+		Host.Frame(dt);
+		monkey.SendMessage("startFlying");
+		Assert.Equal(new Vector3(1.6f, 1.2f, 1), monkey.GetComponent<BoxCollider>().size);
+		Host.Collide(monkey.gameObject, round.land);
+		Assert.False(monkey.isFlying);
+		Assert.Equal(Vector3.one, monkey.GetComponent<BoxCollider>().size);
+	}
+
+	[Fact]
+	public void NoMoreBalloonsThanTheSpawnersMaximumFlyAtOnce()
+	{
+		StartLevelOne();
+		Host.Run(10, dt);
+		ballon[] first = All<ballon>();
+		Assert.Equal(2, first.Length);
+		Host.Run(20, dt);
+		Assert.All(first, b => Assert.False(b));
+		Assert.Equal(2, All<ballon>().Length);
+	}
+
+	[Fact]
+	public void MonkeysKeepComingAfterAPauseThatFallsOnTheSpawnersCheck()
+	{
+		StartLevelOne();
+		while (All<Player>().Length == 0) Host.Frame(dt);
+		// The next check is due a second after this spawn: the pause catches it.
+		Host.Frame(0.5f);
+		Host.Click(round.panels.pauseBtn);
+		Host.Frame(0.6f);
+		Host.Click(round.resumeBtn);
+		Host.Run(2, dt);
+		Assert.Equal(2, All<Player>().Length);
 	}
 
 	[Fact]
