@@ -26,11 +26,9 @@ public class RoundTests : GameTest
 
 	static T[] All<T>() where T : Component => Host.SceneObjects().Select(g => g.GetComponent<T>()).Where(b => b).ToArray();
 
-	static banana[] Bananas() => All<banana>();
-
 	static void LoseAllBananas()
 	{
-		foreach (banana b in Bananas()) Object.Destroy(b.gameObject);
+		foreach (banana b in All<banana>()) Object.Destroy(b.gameObject);
 		Frames(2);
 	}
 
@@ -59,7 +57,7 @@ public class RoundTests : GameTest
 	public void AMonkeyThatGrabsTheLastBananaEndsTheRoundAndTheScoreIsSavedOnce()
 	{
 		StartLevelOne();
-		banana[] bananas = Bananas();
+		banana[] bananas = All<banana>();
 		Assert.Equal(5, bananas.Length);
 		Scoremanager.Score = 700;
 		foreach (banana b in bananas)
