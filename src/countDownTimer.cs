@@ -20,7 +20,7 @@ public class countDownTimer : MonoBehaviour {
 	void Update () {
 		// Whole seconds since Start. The display reads 3, 2, 1, then "Loading...".
 		playTime = (int)(Time.time-startTime);
-		seconds = (int)(playTime % 60);
+		seconds = playTime % 60;
 		int countDown = startingNumber - seconds;
 		if (countDown <= 0) {
 			guiText.text="Loading...";

@@ -17,7 +17,7 @@ public class introPageTimer : MonoBehaviour {
 		
 		// Whole seconds since the scene started; wraps every 60.
 		playTime = (int)(Time.time - startTime);		
-		seconds = (int)(playTime % 60);
+		seconds = playTime % 60;
 		timerText.text = seconds.ToString();
 		// Matched exactly once per second, so skipOn must be 0 to 59.
 		if(seconds == skipOn){

@@ -27,7 +27,7 @@ public class progressBar : MonoBehaviour {
 	void Update () {
 		
 		playTime = (int)(Time.time - startTime);		
-		seconds = (int)(playTime % 60);
+		seconds = playTime % 60;
 		
 		// Steps once per elapsed second; 0.4 per step fills the bar after three seconds.
 		if(seconds - no == 1){
