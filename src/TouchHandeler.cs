@@ -100,7 +100,6 @@ public class TouchHandeler : MonoBehaviour
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit))
             {
-                Button Btn = hit.transform.gameObject.GetComponent<Button>();
                 var Name = hit.transform.tag;
                 var hitobject = hit.transform;
 

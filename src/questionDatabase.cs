@@ -107,7 +107,6 @@ public class questionDatabase : MonoBehaviour {
 	{
 		string line;
 		StreamReader r = new StreamReader(fileName, Encoding.Default);
-		var length = 0;
 		using (r)
 		{
 			do {
@@ -141,7 +140,6 @@ public class questionDatabase : MonoBehaviour {
 						{
 							Debug.LogError("failed to load answerIndex from"+line);
 						}
-						length++;
 						questionDetails.Add(new quetionItem(QuestionLine,op1,op2,op3,op4,answerIndex));
 
 						// Set to -1 so that the increment below brings it back to 0 for the next
@@ -278,7 +276,6 @@ public class questionDatabase : MonoBehaviour {
 		op4 = string.Empty;
 		lineCounter=0;
 		questionDetails.Clear();
-		string fileName=Application.persistentDataPath+"\\questions\\level"+(index)+".txt";
 
 		// Throws if questionFiles was not loaded or index is out of range. The default index of -1
 		// always throws.
@@ -306,8 +303,7 @@ public class questionDatabase : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Loads the question file at index, as pushQuetionToDb does. The fileName built here is not
-	/// used.
+	/// Loads the question file at index, as pushQuetionToDb does.
 	/// </summary>
 	public static void loadQuestionDatabase(int index=-1)
 	{
@@ -318,7 +314,6 @@ public class questionDatabase : MonoBehaviour {
 		op4 = string.Empty;
 		lineCounter=0;
 		questionDetails.Clear();
-		string fileName=Application.persistentDataPath+"\\questions\\level"+(index)+".txt";
 
 		// questionFiles is set by Start1 and Start2, and loaded here when neither has run.
 		if(questionFiles==null)questionFiles=Resources.LoadAll<TextAsset> ("questions");

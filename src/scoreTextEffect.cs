@@ -35,10 +35,6 @@ public class scoreTextEffect : MonoBehaviour {
 		
 		if(txtLable){
 		 txtLable.transform.position = Camera.main.WorldToScreenPoint(transform.position);
-			 
-			 Vector3 pos = txtLable.transform.position;
-			 
-			 txtLable.transform.position =pos;
 		
 		}
 	}

@@ -84,8 +84,6 @@ public class severDataGetter : MonoBehaviour {
 	 int indexOfSemiCOlon =0;
 	 string str2process=string.Empty;
 	 
-	 int count=1;
-	 
 	 int lineCount=0;
 	 
 	 
@@ -154,7 +152,6 @@ public class severDataGetter : MonoBehaviour {
 			op4=string.Empty;
 			answerIndex=-1;
 			lineCount=0;
-			count++;
 			
 			} 
 		 

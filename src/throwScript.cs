@@ -12,7 +12,6 @@ public class throwScript : MonoBehaviour {
 	
 		rigidbody= GetComponent<Rigidbody>();
 		
-		float xMovForce = Random.Range(-3f, 5f);
 		// Random.Range with int arguments excludes the maximum, so these give 400–599 and 480–599.
 		AngleDrag = Random.Range(400 ,600);
 		
