@@ -100,8 +100,8 @@ static class RoundPhysics
 
 	static bool Touching(Component a, Component b)
 	{
-		BoxCollider x = a.GetComponent<BoxCollider>(), y = b.GetComponent<BoxCollider>();
+		BoxCollider boxA = a.GetComponent<BoxCollider>(), boxB = b.GetComponent<BoxCollider>();
 		Vector3 d = a.transform.position - b.transform.position;
-		return x && y && x.enabled && y.enabled && Math.Abs(d.x) < (x.size.x + y.size.x) / 2 && Math.Abs(d.y) < (x.size.y + y.size.y) / 2;
+		return boxA && boxB && boxA.enabled && boxB.enabled && Math.Abs(d.x) < (boxA.size.x + boxB.size.x) / 2 && Math.Abs(d.y) < (boxA.size.y + boxB.size.y) / 2;
 	}
 }

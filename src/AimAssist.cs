@@ -39,10 +39,10 @@ public class AimAssist  : MonoBehaviour
 			
 			if(Input.GetButtonDown("Fire1"))
 			{
- 			    Rigidbody2D k = Instantiate(arrow, transform.position, Quaternion.Euler(new Vector3(0, 0, angle))) as Rigidbody2D;
+ 			    Rigidbody2D firedArrow = Instantiate(arrow, transform.position, Quaternion.Euler(new Vector3(0, 0, angle))) as Rigidbody2D;
  				 // transform.right already reflects the rotation set this frame, so the arrow
  				 // flies along the aim.
- 				 k.velocity = transform.right * arrowSpeed;
+ 				 firedArrow.velocity = transform.right * arrowSpeed;
 				 
 			}
 			

@@ -95,8 +95,8 @@ public class Player : MonoBehaviour
 
 
                     BoxCollider boxColliderToDecrease = GetComponent<BoxCollider>();
-                    Vector3 newSize2 = new Vector3(boxColliderToDecrease.size.x - xToIncrease, boxColliderToDecrease.size.y - yToIncrease, boxColliderToDecrease.size.z);
-                    boxColliderToDecrease.size = newSize2;
+                    Vector3 newSize = new Vector3(boxColliderToDecrease.size.x - xToIncrease, boxColliderToDecrease.size.y - yToIncrease, boxColliderToDecrease.size.z);
+                    boxColliderToDecrease.size = newSize;
 
                     boxColliderIncreased = false;
                 }
@@ -173,10 +173,10 @@ public class Player : MonoBehaviour
 
     }
 
-    public void setAnimatiorStage(int a)
+    public void setAnimatiorStage(int animState)
     {
         print("setAnimatiorStage");
-        animator.SetInteger("AnimState", a);
+        animator.SetInteger("AnimState", animState);
     }
 
     void changeDirection()
@@ -343,17 +343,17 @@ public class Player : MonoBehaviour
     {
         if (!boxColliderIncreased)
         {
-            BoxCollider boxColliderToDecrease = GetComponent<BoxCollider>();
-            Vector3 newSize1 = new Vector3(boxColliderToDecrease.size.x + xToIncrease, boxColliderToDecrease.size.y + yToIncrease, boxColliderToDecrease.size.z);
-            boxColliderToDecrease.size = newSize1;
+            BoxCollider boxColliderToIncrease = GetComponent<BoxCollider>();
+            Vector3 newSize = new Vector3(boxColliderToIncrease.size.x + xToIncrease, boxColliderToIncrease.size.y + yToIncrease, boxColliderToIncrease.size.z);
+            boxColliderToIncrease.size = newSize;
 
             boxColliderIncreased = true;
         }
 
         isFlying = true;
-        // About 48% of jumps (rootI below zero) push right by 50 to 54. The rest push left.
-        float rootI = Random.Range(-6f, 6.5f);
-        if (0f > rootI)
+        // About 48% of jumps (directionRoll below zero) push right by 50 to 54. The rest push left.
+        float directionRoll = Random.Range(-6f, 6.5f);
+        if (0f > directionRoll)
         {
             AngleDrag = Random.Range(50, 55);
         }

@@ -100,10 +100,10 @@ public class TouchHandeler : MonoBehaviour
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit))
             {
-                var Name = hit.transform.tag;
+                var hitTag = hit.transform.tag;
                 var hitobject = hit.transform;
 
-                if (Name == "monkeyAngrey")
+                if (hitTag == "monkeyAngrey")
                 {
                     Player monkey1 = hitobject.GetComponent<Player>();
                     // Only a flying monkey without a banana can be caught. Its collider is turned
@@ -133,7 +133,7 @@ public class TouchHandeler : MonoBehaviour
                 }
 
 
-                else if (Name == "cuteMonkey")
+                else if (hitTag == "cuteMonkey")
                 {
                   
                     if (!AudioListener.pause)
@@ -147,7 +147,7 @@ public class TouchHandeler : MonoBehaviour
                     Scoremanager.isGameEndedByCutemonkeyKill = true;
                     Destroy(hit.transform.gameObject);
                 }
-                else if (Name == "ballon")
+                else if (hitTag == "ballon")
                 {
                     ballon ballonm = hitobject.GetComponent<ballon>();
                     // A balloon ends the round only once it is caught.
@@ -163,7 +163,7 @@ public class TouchHandeler : MonoBehaviour
                         Destroy(hit.transform.gameObject);
                     }
                 }
-            else if (Name == "scoreCoin200")
+            else if (hitTag == "scoreCoin200")
                 {
                     LerpOnSpacebarScript.bonusnotifierTxt.text = "Bonus 500 Score Added";
                     LerpOnSpacebarScript.startLerpingFlag = true;
@@ -171,22 +171,22 @@ public class TouchHandeler : MonoBehaviour
                     Destroy(hit.transform.gameObject);
                    AudioSource.PlayClipAtPoint(extrapickUpSound, hit.transform.position);
                 }
-                else if (Name == "ballCoin10")
+                else if (hitTag == "ballCoin10")
                 {
                     // Together these add 11 balls.
                     Scoremanager.ballCount += 1;
                     Scoremanager.ballCount += 10;
                     Destroy(hit.transform.gameObject);
                 }
-                else if (Name == "shooterIcon")
+                else if (hitTag == "shooterIcon")
                 {
                     Destroy(hit.transform.gameObject);
                 }
-                else if (Name == "heavyBall")
+                else if (hitTag == "heavyBall")
                 {
                     Destroy(hit.transform.gameObject);
                 }
-                else if (Name == "extraBananaLife")
+                else if (hitTag == "extraBananaLife")
                 {
                     LerpOnSpacebarScript.bonusnotifierTxt.text = "Bonus Banana Life Added";
                     LerpOnSpacebarScript.startLerpingFlag = true;

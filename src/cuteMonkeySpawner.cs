@@ -41,19 +41,19 @@ public class cuteMonkeySpawner : MonoBehaviour
     {
         if ((cuteMonkeyCount < maxMonkeyCount) && playScript.gameResumed)
         {
-            cuteMonkey monkeyPrefab;
+            cuteMonkey newMonkey;
             if (savePoints.currentLevel == 6)
             {
-                monkeyPrefab = (cuteMonkey)Instantiate(playerCristmasPrefab);
+                newMonkey = (cuteMonkey)Instantiate(playerCristmasPrefab);
             }
-            else monkeyPrefab = (cuteMonkey)Instantiate(playerPrefab);
+            else newMonkey = (cuteMonkey)Instantiate(playerPrefab);
 
             // x is a whole number from -7 to 6, since the int overload excludes the upper bound.
             float r = Random.Range(-7, 7);
             Vector3 tempv = new Vector3(r, -2.4847f, 0);
-            monkeyPrefab.transform.position = tempv;
+            newMonkey.transform.position = tempv;
 
-            lastSpawnedItemPos = monkeyPrefab.transform.position;
+            lastSpawnedItemPos = newMonkey.transform.position;
 
         }
 

@@ -87,8 +87,8 @@ btn.name ="slot"+(i+1);
 
  txtField = btn.transform.GetChild(0).GetComponent<Text>();
 txtField.text= (i+1).ToString();
-Image[] passedData =btn.GetComponentsInChildren<Image>();
-foreach(Image childImg in passedData)
+Image[] childImages =btn.GetComponentsInChildren<Image>();
+foreach(Image childImg in childImages)
 {
 if(string.Compare(childImg.name,"starDisplayImg")==0)
 {

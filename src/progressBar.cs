@@ -6,7 +6,7 @@ public class progressBar : MonoBehaviour {
 	private int seconds;
 	private int startTime;
 	private int playTime;
-	private int no;
+	private int lastSecond;
 	public static int[] levelsStars = new int[50];
 	public static purchaseManager pm = null;
 	
@@ -15,7 +15,7 @@ public class progressBar : MonoBehaviour {
 		pm = gameObject.AddComponent<purchaseManager>();
 		// Resets timeScale in case the game was left paused.
 		Time.timeScale = 1f;	
-		no= 0;
+		lastSecond= 0;
 		
 		startTime =(int) Time.time;
 		// Assumes questionManger.totalLevelNo is at most 50, the array size.
@@ -30,8 +30,8 @@ public class progressBar : MonoBehaviour {
 		seconds = playTime % 60;
 		
 		// Steps once per elapsed second; 0.4 per step fills the bar after three seconds.
-		if(seconds - no == 1){
-			no = seconds;		
+		if(seconds - lastSecond == 1){
+			lastSecond = seconds;		
 			pb.value += 0.4f;	
 		}
 		if(pb.value >= 1){

@@ -63,7 +63,7 @@ public class questionDatabase : MonoBehaviour {
 				// The hash covers only the question text plus the key, so the options and answer
 				// index are not part of it.
 				string hash_Key=MD5Test.Md5Sum(key+secretKey);
-				string a="http://localhost/unity_test/addscore.php?dbIndex="
+				string url="http://localhost/unity_test/addscore.php?dbIndex="
 					+(i+1)
 						+"&question="
 						+WWW.EscapeURL(temp.question)
@@ -79,8 +79,8 @@ public class questionDatabase : MonoBehaviour {
 						+temp.correctAnswerIndex
 						+"&hash="
 						+hash_Key;
-				print(j+string.Empty+a);
-				StartCoroutine(mySeverDataPusher.pushToServerDB(a));
+				print(j+string.Empty+url);
+				StartCoroutine(mySeverDataPusher.pushToServerDB(url));
 			}
 		}
 		// Application.Quit runs right after the coroutines start, so pushes may not finish before

@@ -498,19 +498,18 @@ public class questionManger : MonoBehaviour {
 			displayQuestionAtIndex(currentQuestionIndexNo);
 			
 			
-			bool isAlreadyCompleate=false;
+			bool isAnyUnanswered=false;
 			int i=0;
 			for(;i< questionDetailsList.Count;i++)
 			{
 				if(!questionDetailsList[i].isAnswered)
 				{
-					// The name reads backwards: it is true when some question is still unanswered.
 					// After the loop, i is the first unanswered index.
-					isAlreadyCompleate=true;
+					isAnyUnanswered=true;
 					break;
 				}
 			}
-			if(isAlreadyCompleate==false)
+			if(isAnyUnanswered==false)
 			{
 				// The best total is 10 × (6 + 5 + 10) = 210. Each star band is 6 points wide, and
 				// 180 and 186 both give 3 stars.
