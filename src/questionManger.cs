@@ -136,7 +136,7 @@ public class questionManger : MonoBehaviour {
 		timeBonus=0;
 		wicketBonus=0;
 		totalPointOnCurrentLevel = 0;
-		currentWicketsInHand = 10;//initial wicket in hand
+		currentWicketsInHand = maxWicketNumber;//initial wicket in hand
 		// Shown as points / wickets lost, where wickets lost is maxWicketNumber minus wickets in
 		// hand.
 		scorePanel.text = totalEarnedAnswerPointFromCurrentLevel + " / " + (maxWicketNumber-currentWicketsInHand);

@@ -48,12 +48,12 @@ public class ComponentTests : GameTest
 			Vector3 p = e.transform.position, v = e.GetComponent<Rigidbody>().velocity;
 			Assert.Equal(-6f, p.y);
 			Assert.InRange(p.x, -10f, 10f);
-			Assert.InRange(v.y, 500 * 0.02f, 800 * 0.02f);
-			Assert.InRange(p.x < 0 ? v.x : -v.x, 50 * 0.02f, 100 * 0.02f);
+			Assert.InRange(v.y, 500 * Time.fixedDeltaTime, 800 * Time.fixedDeltaTime);
+			Assert.InRange(p.x < 0 ? v.x : -v.x, 50 * Time.fixedDeltaTime, 100 * Time.fixedDeltaTime);
 		}
 		Host.Run(1);
-		Assert.InRange(thrown.velocity.x, 400 * 0.02f, 599 * 0.02f);
-		Assert.InRange(thrown.velocity.y, 480 * 0.02f, 599 * 0.02f);
+		Assert.InRange(thrown.velocity.x, 400 * Time.fixedDeltaTime, 599 * Time.fixedDeltaTime);
+		Assert.InRange(thrown.velocity.y, 480 * Time.fixedDeltaTime, 599 * Time.fixedDeltaTime);
 
 		Host.Run(3.8f);
 		Assert.All(jumpers, e => Assert.True(e));
