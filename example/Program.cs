@@ -78,7 +78,7 @@ static class RoundPhysics
 	public static void Step(float dt)
 	{
 		dt *= Time.timeScale;
-		GameObject land = GameObject.FindWithTag("land");
+		GameObject land = Scenes.round.land;
 		foreach (Player monkey in Monkeys())
 		{
 			if (!monkey.animator) continue;

@@ -120,7 +120,6 @@ class Round
 {
 	public readonly panelManager panels = Scenes.Add<panelManager>("panelManager");
 	public readonly Scoremanager score;
-	public readonly slotScript slots;
 	public readonly GameObject land = new GameObject("land", typeof(SpriteRenderer), typeof(BoxCollider)) { tag = "land" };
 	public readonly Button resumeBtn, menuBtn, againBtn, quitBtn, backBtn, soundBtn;
 	public readonly Text startUpHint;
@@ -190,7 +189,7 @@ class Round
 		touch.punchAudioArray = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
 		touch.bonusnotifier = notifier.gameObject;
 
-		slots = Scenes.Add<slotScript>("slotScript");
+		slotScript slots = Scenes.Add<slotScript>("slotScript");
 		slots.panMang = panels;
 		slots.gameOverPanel = panels.gameOverPanel;
 		slots.mute = new Sprite { name = "mute" };

@@ -41,6 +41,14 @@ public abstract class GameTest : IDisposable
 		Host.Frame(dt);
 	}
 
+	/// <summary>Level 1, clicked on the level selection as the player starts it.</summary>
+	protected static void StartLevelOne()
+	{
+		Load("levelSelectionScene");
+		Host.Click(Scenes.levelSelection.levBtn1);
+		Frames(2);
+	}
+
 	protected static void Frames(int count) { for (int i = 0; i < count; i++) Host.Frame(dt); }
 
 	/// <summary>A tap on the screen point where an object stands.</summary>

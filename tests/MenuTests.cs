@@ -43,13 +43,6 @@ public class MenuTests : GameTest
 		return b;
 	}
 
-	static void StartLevelOne()
-	{
-		Load("levelSelectionScene");
-		Host.Click(Scenes.levelSelection.levBtn1);
-		Frames(2);
-	}
-
 	[Fact]
 	public void TheLoadingBarFillsInThreeSecondsThenTheMenuShowsTheBestScoreTheSoundSpriteAndAnAd()
 	{

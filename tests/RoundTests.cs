@@ -8,11 +8,9 @@ public class RoundTests : GameTest
 {
 	Round round;
 
-	void StartLevelOne()
+	new void StartLevelOne()
 	{
-		Load("levelSelectionScene");
-		Host.Click(Scenes.levelSelection.levBtn1);
-		Frames(2);
+		GameTest.StartLevelOne();
 		round = Scenes.round;
 	}
 

@@ -17,27 +17,26 @@ namespace Facebook
 
 	public static class FB
 	{
-		public static bool IsInitialized { get; private set; }
-		public static bool IsLoggedIn { get; private set; }
+		static bool initialized, loggedIn;
 
-		public static void Init(InitDelegate onInitComplete) { IsInitialized = true; onInitComplete(); }
+		public static void Init(InitDelegate onInitComplete) { initialized = true; onInitComplete(); }
 
 		public static void Login(string scope, FacebookDelegate callback)
 		{
-			IsLoggedIn = IsInitialized;
-			callback(new FBResult { Error = IsLoggedIn ? null : "FB.Init was not called", Text = "" });
+			loggedIn = initialized;
+			callback(new FBResult { Error = loggedIn ? null : "FB.Init was not called", Text = "" });
 		}
 
 		public static void API(string query, HttpMethod method, FacebookDelegate callback)
 		{
-			bool me = IsLoggedIn && query.StartsWith("/me");
+			bool me = loggedIn && query.StartsWith("/me");
 			callback(me ? new FBResult { Text = "{\"name\":\"stand-in player\"}" } : new FBResult { Error = "not logged in or unknown query" });
 		}
 
 		public static void Feed(string linkCaption, FacebookDelegate callback)
 		{
-			if (IsLoggedIn) Debug.Log("[Facebook stand-in] posted to the feed: " + linkCaption);
-			callback(new FBResult { Error = IsLoggedIn ? null : "not logged in", Text = "" });
+			if (loggedIn) Debug.Log("[Facebook stand-in] posted to the feed: " + linkCaption);
+			callback(new FBResult { Error = loggedIn ? null : "not logged in", Text = "" });
 		}
 	}
 }

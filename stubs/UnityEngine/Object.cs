@@ -10,9 +10,6 @@ namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-
 	public class Object
 	{
 		string objectName;
@@ -61,7 +58,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool inScene = true;
-		bool active = true;
 		public string tag = "Untagged";
 
 		public GameObject(string name, params Type[] componentTypes)
@@ -73,9 +69,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public bool activeSelf => active;
-		public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public void SetActive(bool value) { active = value; }
+		public bool activeInHierarchy => !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public Component AddComponent(Type type)
 		{
@@ -123,7 +117,6 @@ namespace UnityEngine
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Host.SceneObjects().Where(g => g.tag == tag).ToArray();
-		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
 	}
 
 	public class Component : Object
@@ -163,7 +156,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get => local; set => local = value; }
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 forward => rotation * Vector3.forward;
-		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 
 		/// <summary>Setting it keeps the world position, as the engine does.</summary>

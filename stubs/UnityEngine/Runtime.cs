@@ -34,7 +34,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
 	}
 
 	public enum KeyCode { None, Escape }
@@ -44,7 +43,7 @@ namespace UnityEngine
 		internal static readonly HashSet<string> downKeys = new HashSet<string>();
 		internal static readonly HashSet<string> heldKeys = new HashSet<string>();
 		internal static readonly HashSet<string> releaseAfterFrame = new HashSet<string>();
-		internal static Touch[] touches = new Touch[0];
+		static readonly Touch[] touches = new Touch[0];
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButtonDown(int button) => downKeys.Contains("mouse " + button);
@@ -57,13 +56,12 @@ namespace UnityEngine
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
 
-		/// <summary>At the end of a frame: presses are no longer new, taps are released and touches end.</summary>
+		/// <summary>At the end of a frame: presses are no longer new and taps are released.</summary>
 		internal static void Clear()
 		{
 			downKeys.Clear();
 			heldKeys.ExceptWith(releaseAfterFrame);
 			releaseAfterFrame.Clear();
-			touches = new Touch[0];
 		}
 		internal static void ClearHeld() { heldKeys.Clear(); mousePosition = Vector3.zero; }
 	}
@@ -121,7 +119,7 @@ namespace UnityEngine
 
 		internal static void Reload() { values = null; }
 		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out int v) ? v : defaultValue;
+		public static int GetInt(string key) => Values.TryGetValue(key, out int v) ? v : 0;
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static void Save()
 		{

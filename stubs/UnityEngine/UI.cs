@@ -57,7 +57,6 @@ namespace UnityEngine.UI
 	public class Slider : Selectable
 	{
 		float current;
-		public float minValue = 0, maxValue = 1;
-		public float value { get => current; set => current = Mathf.Clamp(value, minValue, maxValue); }
+		public float value { get => current; set => current = Mathf.Clamp01(value); }
 	}
 }
